@@ -14,10 +14,10 @@ namespace Guss {
 		public static new VisualGussLand LoadFromFile(string file) {
 			string path;
 			path = Assembly.GetExecutingAssembly().GetName().CodeBase;
-			path = path.Substring(0, path.LastIndexOf("\\"));
+			path = Path.GetDirectoryName(new Uri(path).LocalPath);
 
 
-			StreamReader sr = new StreamReader(path + "\\" + file);
+			StreamReader sr = new StreamReader(Path.Combine(path, file));
 			int rows = int.Parse(sr.ReadLine());
 			int columns = int.Parse(sr.ReadLine());
 			int startRow = int.Parse(sr.ReadLine());
