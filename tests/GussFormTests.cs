@@ -10,8 +10,12 @@ namespace Guss {
 			return shot.GetPixel(c * 20 + 10, 50 + r * 20 + 10);
 		}
 
+		static Color Tile(GussForm form, GussImage img) {
+			return ((Bitmap)form.land.imageList.Images[(int)img]).GetPixel(32, 32);
+		}
+
 		static void AssertTile(GussForm form, Bitmap shot, GussImage img, int r, int c) {
-			Assert.Equal(((Bitmap)form.land.imageList.Images[(int)img]).GetPixel(32, 32), Cell(shot, r, c));
+			Assert.Equal(Tile(form, img), Cell(shot, r, c));
 		}
 
 		[Fact]
@@ -22,7 +26,7 @@ namespace Guss {
 				form.DrawToBitmap(shot, new Rectangle(0, 0, 240, 300));
 				AssertTile(form, shot, GussImage.Block, 0, 0);
 				AssertTile(form, shot, GussImage.Block, 9, 11);
-				Color fruit = ((Bitmap)form.land.imageList.Images[(int)GussImage.Fruit]).GetPixel(32, 32);
+				Color fruit = Tile(form, GussImage.Fruit);
 				// The fruit may fall on the head's cell, which the game leaves free.
 				if (Cell(shot, 7, 6) != fruit)
 					AssertTile(form, shot, GussImage.HeadUp, 7, 6);
