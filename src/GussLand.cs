@@ -156,20 +156,21 @@ namespace Guss {
 			path = Path.GetDirectoryName(new Uri(path).LocalPath);
 
 			
-			StreamReader sr = new StreamReader(Path.Combine(path, file));
-			int rows = int.Parse(sr.ReadLine());
-			int columns = int.Parse(sr.ReadLine());
-			int startRow = int.Parse(sr.ReadLine());
-			int startCol = int.Parse(sr.ReadLine());
-			bool[,] terrain = new bool[rows, columns];
-			for (int row = 0; row < rows; row++) {
-				string line = sr.ReadLine();
-				for (int col = 0; col < columns; col++) {
-					terrain[row, col] = int.Parse(line.Substring(col, 1)) > 0;
+			using (StreamReader sr = new StreamReader(Path.Combine(path, file))) {
+				int rows = int.Parse(sr.ReadLine());
+				int columns = int.Parse(sr.ReadLine());
+				int startRow = int.Parse(sr.ReadLine());
+				int startCol = int.Parse(sr.ReadLine());
+				bool[,] terrain = new bool[rows, columns];
+				for (int row = 0; row < rows; row++) {
+					string line = sr.ReadLine();
+					for (int col = 0; col < columns; col++) {
+						terrain[row, col] = int.Parse(line.Substring(col, 1)) > 0;
+					}
 				}
+				sr.Close();
+				return new GussLand(terrain, startRow, startCol);
 			}
-			sr.Close();
-			return new GussLand(terrain, startRow, startCol);
 		}
 
 
