@@ -92,19 +92,19 @@ namespace Guss {
 			
 			
 			// p1 is the previous head, so a previous head one row below means the snake moves up.
-			if ((p1.Y - p.Y == 1)) {
+			if (p1.Y - p.Y == 1) {
 				DrawImg(GussImage.HeadUp, p.Y, p.X);
 				return;
 			}
-			if ((p1.Y - p.Y == -1)) {
+			if (p1.Y - p.Y == -1) {
 				DrawImg(GussImage.HeadDown, p.Y, p.X);
 				return;
 			}
-			if ((p1.X - p.X == 1)) {
+			if (p1.X - p.X == 1) {
 				DrawImg(GussImage.HeadLeft, p.Y, p.X);
 				return;
 			}
-			if ((p1.X - p.X == -1)) {
+			if (p1.X - p.X == -1) {
 				DrawImg(GussImage.HeadRight, p.Y, p.X);
 				return;
 			}
@@ -114,16 +114,16 @@ namespace Guss {
 
 		protected override void SetBackOn(Point p, Point p1) {
 			base.SetBackOn(p, p1);
-			if ((p1.Y - p.Y == 1)) 
+			if (p1.Y - p.Y == 1) 
 				DrawImg(GussImage.BackUp, p.Y, p.X);
 				
-			if ((p1.Y - p.Y == -1)) 
+			if (p1.Y - p.Y == -1) 
 				DrawImg(GussImage.BackDown, p.Y, p.X);
 			
-			if ((p1.X - p.X == 1)) 
+			if (p1.X - p.X == 1) 
 				DrawImg(GussImage.BackLeft, p.Y, p.X);
 				
-			if ((p1.X - p.X == -1)) 
+			if (p1.X - p.X == -1) 
 				DrawImg(GussImage.BackRight, p.Y, p.X);
 				
 		}
