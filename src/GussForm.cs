@@ -24,7 +24,7 @@ namespace Guss {
 		private Timer timer = new Timer();
 
 		public GussForm() {
-			ClientSize = new Size(240, 300);
+			ClientSize = bitmap.Size;
 			Graphics gr = Graphics.FromImage(bitmap);
 			gr.Clear(Color.Black);
 
@@ -34,7 +34,7 @@ namespace Guss {
 			imageList.Images.AddStrip(Image.FromFile(Path.Combine(path, "Guss.png")));
 
 			land = VisualGussLand.LoadFromFile("Level.txt");
-			land.SetToGraphic(gr, 240, 300, imageList);
+			land.SetToGraphic(gr, bitmap.Width, bitmap.Height, imageList);
 			land.Init();
 			Text = "Guss " + land.FruitCount;
 
