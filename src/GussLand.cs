@@ -168,7 +168,6 @@ namespace Guss {
 						terrain[row, col] = int.Parse(line.Substring(col, 1)) > 0;
 					}
 				}
-				sr.Close();
 				return new GussLand(terrain, startRow, startCol);
 			}
 		}

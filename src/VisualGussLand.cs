@@ -29,7 +29,6 @@ namespace Guss {
 						terrain[row, col] = int.Parse(line.Substring(col, 1)) > 0;
 					}
 				}
-				sr.Close();
 				return new VisualGussLand(terrain, startRow, startCol);
 			}
 		}
